@@ -111,9 +111,9 @@ public class LevelEndScript2:MonoBehaviour
 			if (GUI.Button (new Rect (0.4f*w,0.48f*h,0.15f*w,0.2f*h), "", btnNext))
 				
 			{
-				// Track order is Scene22 → Scene5 → Scene4 → Scene3 → Scene1, and "startLevel"
-				// 1..5 names the track the loading screen opens. From Scene1, "Next" stores 1 but
-				// reloads Scene1 itself.
+				// Track order is Scene22 → Scene5 → Scene4 → Scene3 → Scene 1, and "startLevel"
+				// 1..5 names the track the loading screen opens. From Scene 1, "Next" stores 1 but
+				// reloads Scene 1 itself.
 				if(Application.loadedLevelName == "Scene22")
 				{
 					startLevel = 2;
@@ -136,13 +136,13 @@ public class LevelEndScript2:MonoBehaviour
 				{
 					startLevel = 5;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					Application.LoadLevel("Scene1");
+					Application.LoadLevel("Scene 1");
 				}
-				else if(Application.loadedLevelName == "Scene1"){
+				else if(Application.loadedLevelName == "Scene 1"){
 					// Any scene not listed makes this button do nothing.
 					startLevel = 1;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					Application.LoadLevel("Scene1");
+					Application.LoadLevel("Scene 1");
 				}
 			}
 			
@@ -183,7 +183,7 @@ public class LevelEndScript2:MonoBehaviour
 			{
 				Debug.Log ("restart");
 				// Restart stores the current track's own startLevel: Scene22=1, Scene5=2,
-				// Scene4=3, Scene3=4, Scene1=5.
+				// Scene4=3, Scene3=4, Scene 1=5.
 				if(Application.loadedLevelName == "Scene22")
 				{
 					startLevel = 1;
@@ -208,10 +208,10 @@ public class LevelEndScript2:MonoBehaviour
 					PlayerPrefs.SetInt ("startLevel", startLevel);
 					Application.LoadLevel("Scene3");
 				}
-				else if(Application.loadedLevelName == "Scene1"){
+				else if(Application.loadedLevelName == "Scene 1"){
 					startLevel = 5;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					Application.LoadLevel("Scene1");
+					Application.LoadLevel("Scene 1");
 				}
 				
 			}
@@ -467,8 +467,7 @@ public class LevelEndScript3:MonoBehaviour
 				{
 					startLevel = 5;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					// This class uses the scene name "Scene 1" with a space, matching
-					// LoadingScreen, while LevelEndScript2 uses "Scene1".
+					// The scene name "Scene 1" has a space, matching LoadingScreen.
 					Application.LoadLevel("Scene 1");
 				}
 				else if(Application.loadedLevelName == "Scene 1"){

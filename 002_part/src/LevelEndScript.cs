@@ -60,6 +60,8 @@ public class LevelEndScript : MonoBehaviour {
 		complete = false;
 		fail = false;
 		adShow = true;
+		// The lap count is read back from "levelEnd", so each race starts it at 1.
+		PlayerPrefs.SetInt("levelEnd", levelEnd);
 		btnRestart.normal.background = Resources.Load("restart") as Texture2D;
 		btnMenu.normal.background = Resources.Load("menu") as Texture2D;
 		btnMore.normal.background = Resources.Load("more") as Texture2D;
@@ -187,10 +189,9 @@ GUI.Label(new Rect(0.8f*w,0.145f*h,0.23f*w ,0.23f*h), levelEnd + "/ 3 " , lapCou
 		{
 			if(adShow)
 			{
+			Advertisement.Show(null, null);
 			adShow = false;
 			}
-		// Called every frame while the win screen is up, not only once.
-		Advertisement.Show(null, null);
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), levelCompBox);
 			if(GUI.Button(new Rect(0.44f*w,0.48f*h, 0.15f*w ,0.2f*h), " ",btnNext))
 			{
