@@ -22,7 +22,11 @@ public static class Host
 		Scenes.Finish = typeof(LevelEndScript).Assembly.GetType(finish);
 		Engine.Levels = Scenes.Levels;
 		Engine.BuildLevel = Scenes.Build;
-		Engine.Load(level);
+		// A level not in the list loads nothing and logs an error, as LoadLevel does.
+		if (Scenes.Levels.Contains(level))
+			Engine.Load(level);
+		else
+			Application.LoadLevel(level);
 	}
 
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
