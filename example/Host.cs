@@ -63,10 +63,11 @@ public static class Host
 					GUI.click = new Vector2(Number(words[1]), Number(words[2]));
 					return;
 				case "enter":
+					var target = Find(words[1]);
 					var collider = Find(words[2])?.GetComponent<Collider>();
-					if (Find(words[1]) == null || collider == null)
+					if (target == null || collider == null)
 						break;
-					Engine.Send(Find(words[1]), "OnTriggerEnter", collider);
+					Engine.Send(target, "OnTriggerEnter", collider);
 					return;
 				case "velocity":
 					foreach (var body in Engine.Live.Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null))

@@ -61,12 +61,19 @@ namespace UnityEngine
 				Call(component, "Awake");
 		}
 
-		public static void Load(string level)
+		static void Clear()
 		{
 			Live.Clear();
 			invokes.Clear();
 			destroys.Clear();
 			pending = null;
+			awake.Clear();
+			started.Clear();
+		}
+
+		public static void Load(string level)
+		{
+			Clear();
 			Application.loadedLevel = Levels.IndexOf(level);
 			Application.loadedLevelName = level;
 			Out("load " + level);
@@ -117,12 +124,7 @@ namespace UnityEngine
 		/// <summary>Back to a fresh start: no objects, PlayerPrefs, input, pause or quit.</summary>
 		public static void Reset()
 		{
-			Live.Clear();
-			invokes.Clear();
-			destroys.Clear();
-			pending = null;
-			awake.Clear();
-			started.Clear();
+			Clear();
 			PlayerPrefs.DeleteAll();
 			Input.Reset();
 			GUI.Calls.Clear();
