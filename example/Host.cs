@@ -82,9 +82,10 @@ public static class Host
 						Engine.Out(call.kind + " " + call.rect + " " + (call.texture?.name ?? "none") + " \"" + call.text + "\"" + (call.rotation != 0 ? " rotated " + call.rotation : ""));
 					return;
 				case "inspect":
-					if (Find(words[1]) == null)
+					var inspected = Find(words[1]);
+					if (inspected == null)
 						break;
-					foreach (var component in Find(words[1]).Components)
+					foreach (var component in inspected.Components)
 						Engine.Out(component.GetType().Name + ": " + string.Join(", ", component.GetType().GetFields().Select(f => f.Name + "=" + f.GetValue(component))));
 					return;
 				case "prefs":

@@ -72,15 +72,13 @@ namespace UnityEngine
 			groups.Clear();
 			origin = new Vector2();
 		}
-
-		internal static Vector2 ToScreen(Vector2 point) => new Vector2(origin.x + point.x, origin.y + point.y);
 	}
 
 	public static class GUIUtility
 	{
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
 		{
-			GUI.matrix = new Matrix4x4 { angle = GUI.matrix.angle + angle, pivot = GUI.ToScreen(pivotPoint) };
+			GUI.matrix = new Matrix4x4 { angle = GUI.matrix.angle + angle };
 		}
 	}
 }

@@ -48,12 +48,11 @@ namespace UnityEngine
 		public override string ToString() => $"({x}, {y}, {width}, {height})";
 	}
 
-	/// <summary>The GUI transform, kept as what the scripts do with it: a turn of angle degrees about
-	/// pivot (screen point).</summary>
+	/// <summary>The GUI transform, kept as what the screen record needs of it: a turn of angle
+	/// degrees.</summary>
 	public struct Matrix4x4
 	{
 		public float angle;
-		public Vector2 pivot;
 
 		public static Matrix4x4 identity => new Matrix4x4();
 	}
