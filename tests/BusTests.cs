@@ -29,7 +29,8 @@ public class BusTests : GameTest
 		Assert.All(Wheels, w => Assert.Equal(-100, w.motorTorque));
 		Run("touch Moved 80 63", "frames");
 		Assert.Equal(new float[] { 0, 0, 100, 100 }, Wheels.Select(w => w.brakeTorque));
-		Assert.Equal(new float[] { -100, -100, 0, 0 }, Wheels.Select(w => w.motorTorque));
+		// A finger moved from the accelerator to the brake leaves no wheel driving.
+		Assert.All(Wheels, w => Assert.Equal(0, w.motorTorque));
 		Assert.True(Engine.Live.First(g => g.name == "brakeLights").activeSelf);
 		Run("touch Ended 80 63", "frames");
 		Assert.All(Wheels, w => Assert.Equal(0, w.motorTorque + w.brakeTorque));
@@ -44,7 +45,7 @@ public class BusTests : GameTest
 		Assert.All(Wheels, w => Assert.Equal(50, w.motorTorque));
 		Assert.Equal(15, Get<WheelCollider>("wheelFL").steerAngle);
 		Run("key Space", "frames");
-		Assert.Equal(new float[] { 50, 50, 0, 0 }, Wheels.Select(w => w.motorTorque));
+		Assert.All(Wheels, w => Assert.Equal(0, w.motorTorque));
 		Assert.Equal(100, Get<WheelCollider>("wheelRR").brakeTorque);
 	}
 
@@ -120,11 +121,18 @@ public class BusTests : GameTest
 	public void QuitDialogNoResumesTheGameAndTheInterstitialGoes()
 	{
 		Start("1stlevel");
-		Run("frames", "key Escape", "frames", "click 500 300", "frames");
+		Run("frames", "key Escape", "frames", "frames 2");
+		// One interstitial however many GUI passes the dialog stays open.
+		Assert.Single(Engine.Live, g => g.name == "interstitial(Clone)");
+		Run("click 500 300", "frames");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GameManager.GAME_QUIT);
 		Assert.Contains(Engine.Live, g => g.name == "interstitial(Clone)");
 		Run("frames 120");
 		Assert.DoesNotContain(Engine.Live, g => g.name == "interstitial(Clone)");
+		// Escape closes the dialog as No does.
+		Run("key Escape", "frames", "key Escape", "frames");
+		Assert.False(Shows("quit"));
+		Assert.Equal(1, Time.timeScale);
 	}
 }

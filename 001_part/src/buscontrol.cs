@@ -278,12 +278,14 @@ public virtual void  FixedUpdate()
 	}
 	else
 	{
-		// This fixed 100 is used instead of maxBrakeTorque. Motor torque is cleared only on the
-		// rear wheels.
+		// This fixed 100 is used instead of maxBrakeTorque. Motor torque is cleared on all four
+		// wheels, so the front wheels do not drive against the brakes.
 		wheelRR.brakeTorque = 100;
 		wheelRL.brakeTorque = 100;
 		wheelRR.motorTorque = 0;
 		wheelRL.motorTorque = 0;
+		wheelFR.motorTorque = 0;
+		wheelFL.motorTorque = 0;
 	}	
 	
 	// Space runs after the pedal logic so it overrides it within the same physics step.
@@ -293,6 +295,8 @@ public virtual void  FixedUpdate()
 		wheelRL.brakeTorque = 100;
 		wheelRR.motorTorque = 0;
 		wheelRL.motorTorque = 0;
+		wheelFR.motorTorque = 0;
+		wheelFL.motorTorque = 0;
 		brakeLights.SetActive(true);
 	}
 	else if(Input.GetKeyUp(KeyCode.Space))
@@ -354,7 +358,12 @@ public virtual void  Update ()
 	}
 	
 	if(Input.GetKeyDown(KeyCode.Escape))
+	{
 	GameManager.GAME_QUIT = !GameManager.GAME_QUIT;
+	// Closing the quit dialog with Escape resumes the game, as its No button does.
+	if(!GameManager.GAME_QUIT)
+	Time.timeScale = 1;
+	}
 	
 
 	SteerCar();
@@ -391,9 +400,15 @@ public virtual void  OnGUI()
 	{
 		ShowQuitDialog();
 
+		// OnGUI runs several times a frame, so the interstitial is spawned only on the pass that
+		// opens the dialog.
+		if(!isQuit)
+		{
 		obj = Instantiate(interst, transform.position, Quaternion.identity) as GameObject;
 		Destroy(obj, 2.0f);
+		}
 	}
+	isQuit = GameManager.GAME_QUIT;
 
 	//Speedmeter
 	Rect circularRect = new Rect(0.78f * w, 0.2f * h, 0.2f * w, 0.2f * w);
@@ -424,7 +439,7 @@ public virtual void  OnGUI()
 public virtual void  ShowQuitDialog()
 {
 	// This is called every OnGUI pass while the dialog is open, so the game stays paused until No
-	// is pressed.
+	// or Escape closes it.
 	Time.timeScale = 0;
 	GUI.Box( QuitRect ,"",QuitTex);
 	if(GUI.Button(yesr,"",yes))
