@@ -112,8 +112,8 @@ public class LevelEndScript2:MonoBehaviour
 				
 			{
 				// Track order is Scene22 → Scene5 → Scene4 → Scene3 → Scene 1, and "startLevel"
-				// 1..5 names the track the loading screen opens. From Scene 1, "Next" stores 1 but
-				// reloads Scene 1 itself.
+				// 1..5 names the track the loading screen opens. From Scene 1, "Next" wraps back to
+				// Scene22.
 				if(Application.loadedLevelName == "Scene22")
 				{
 					startLevel = 2;
@@ -142,7 +142,7 @@ public class LevelEndScript2:MonoBehaviour
 					// Any scene not listed makes this button do nothing.
 					startLevel = 1;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					Application.LoadLevel("Scene 1");
+					Application.LoadLevel("Scene22");
 				}
 			}
 			
@@ -473,7 +473,7 @@ public class LevelEndScript3:MonoBehaviour
 				else if(Application.loadedLevelName == "Scene 1"){
 					startLevel = 1;
 					PlayerPrefs.SetInt ("startLevel", startLevel);
-					Application.LoadLevel("Scene 1");
+					Application.LoadLevel("Scene22");
 				}
 			}
 			if(adShow) {
@@ -561,9 +561,10 @@ public class LevelEndScript3:MonoBehaviour
 			Time.timeScale = 0;
 			
 			GUIEnabled=true;
-			// Here the pause button shows an AdBuddiz ad directly, and the adShow-guarded call
-			// below may show one again in the same pause.
+			// Here the pause button shows an AdBuddiz ad directly and clears adShow, so the
+			// guarded call below does not show another in the same pause.
 			AdBuddizBinding.ShowAd();
+			adShow = false;
 		}
 		
 		
