@@ -101,13 +101,9 @@ public virtual void  SteerCar()
 	// input.
 	if(Input.GetAxis("Horizontal") < 0 || Input.GetAxis("Horizontal") > 0 || Input.acceleration.x < 0 || !(Input.acceleration.x <= 0))
 	{
-	var steerInput = 0.0f;
 	// Subtracting the low-pass average leaves only the recent change in tilt, so steady tilt fades
 	// back toward zero. The keyboard axis is used only when x is exactly 0.
-	steerInput = (Input.acceleration.x != 0 ? (Input.acceleration.x - LowPassFilterAccelerometer().x) : Input.GetAxis("Horizontal"));
-	// This value is never used. If CurrentSpeed is zero, the float division gives infinity rather
-	// than throwing.
-	var steerInputMultiplied = 100 * (30f / (CurrentSpeed)) * (steerInput);
+	var steerInput = (Input.acceleration.x != 0 ? (Input.acceleration.x - LowPassFilterAccelerometer().x) : Input.GetAxis("Horizontal"));
 	var velocityRatio = rigidbody.velocity.magnitude / lowestSteerAtSpeed;
 	// Mathf.Lerp clamps the ratio to 0..1, so speeds above lowestSteerAtSpeed use
 	// highSpeedSteerAngel. With both at 25 the result is 25 at any speed.
