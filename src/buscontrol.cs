@@ -55,13 +55,13 @@ public AudioSource sound;
 public bool showAd= true;
 public GameObject interst;
 public GameObject obj;
-private float AccelerometerUpdateInterval= 1.0f/60.0f;
-private float LowPassKernelWidthInSeconds= 5.0f;
+private const float AccelerometerUpdateInterval= 1.0f/60.0f;
+private const float LowPassKernelWidthInSeconds= 5.0f;
 /// <summary>
 /// This is 1/60 divided by 5, about 0.0033. Each Lerp step moves the average about 0.33% toward the
 /// new reading.
 /// </summary>
-private float LowPassFilterFactor= (1.0f/60.0f)/5.0f;
+private float LowPassFilterFactor= AccelerometerUpdateInterval/LowPassKernelWidthInSeconds;
 private Vector3 lowPassValue= Vector3.zero;
 public int CurrentSpeed;
 private Rect BrakeRect;
